@@ -1,0 +1,7 @@
+namespace StarMusic
+{
+    interface ICharacterMediator
+    {
+        void AddCharacter(Character character);
+    }
+}

@@ -1,0 +1,8 @@
+namespace StarMusic
+{
+    static class Screen
+    {
+        public const int Width = 800;
+        public const int Height = 600;
+    }
+}
