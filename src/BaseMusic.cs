@@ -45,7 +45,7 @@ namespace StarMusic
 
         public void Load(string filename)
         {
-            var stream = new FileStream("Content\\" + filename, FileMode.Open);
+            var stream = new FileStream("Content/" + filename, FileMode.Open);
             var streamreader = new StreamReader(stream);
             string line;
             while ((line = streamreader.ReadLine()) != null)
@@ -74,9 +74,9 @@ namespace StarMusic
         public void DatCreate(string filename)
         {
             //ファイルが無かったら作る
-            if (!File.Exists("Content\\" + filename + ".dat"))
+            if (!File.Exists("Content/" + filename + ".dat"))
             {
-                var  stream = new FileStream("Content\\" + filename + ".dat", FileMode.Create);
+                var  stream = new FileStream("Content/" + filename + ".dat", FileMode.Create);
                 var streamwriler = new StreamWriter(stream);
                 foreach (KeyValuePair<int, MusicScore> kv in musicscores)
                 {

@@ -42,9 +42,9 @@ namespace StarMusic
         }
         public void FileCreate()
         {
-            if (File.Exists("Content\\highscore.dat") == false)
+            if (File.Exists("Content/highscore.dat") == false)
             {
-                var stream = new FileStream("Content\\highscore.dat", FileMode.Create);
+                var stream = new FileStream("Content/highscore.dat", FileMode.Create);
                 var sw = new StreamWriter(stream);
                 foreach (int i in Enumerable.Range(1, musicnumbermax))
                 {
@@ -57,7 +57,7 @@ namespace StarMusic
         }
         public void Load()
         {
-            var stream = new FileStream("Content\\highscore.dat", FileMode.Open);
+            var stream = new FileStream("Content/highscore.dat", FileMode.Open);
             var sr = new StreamReader(stream);
             string line;
             int i = 1;
@@ -82,7 +82,7 @@ namespace StarMusic
         }
         public void Save()
         {
-            var stream = new FileStream("Content\\highscore.dat", FileMode.Open);
+            var stream = new FileStream("Content/highscore.dat", FileMode.Open);
             var sw = new StreamWriter(stream);
             foreach (KeyValuePair<int, int> keyvalue in highscore)
             {
@@ -93,7 +93,7 @@ namespace StarMusic
         }
         public void Vanish()
         {
-            var stream = new FileStream("Content\\highscore.dat", FileMode.Open);
+            var stream = new FileStream("Content/highscore.dat", FileMode.Create);
             var sw = new StreamWriter(stream);
             foreach (int i in Enumerable.Range(1, musicnumbermax))
             {

@@ -40,6 +40,7 @@ namespace StarMusic
 			graphicsDeviceManager = new GraphicsDeviceManager(this);
 			graphicsDeviceManager.PreferredBackBufferWidth = 800;
 			graphicsDeviceManager.PreferredBackBufferHeight = 600;
+			Content.RootDirectory = "Content";
 		}
 
 		protected override void Initialize()

@@ -1,6 +1,6 @@
 /*
  * Keeps two integer options, BGM at key 0 and SE at key 1, in a dictionary that mirrors
- * Content\option.dat, one number per line. FileCreate writes a default file only when none exists.
+ * Content/option.dat, one number per line. FileCreate writes a default file only when none exists.
  * Load must run once before the getters. Set replaces both values and rewrites the file at once.
  */
 using System;
@@ -27,9 +27,9 @@ namespace StarMusic
         /// </summary>
         public void FileCreate()
         {
-            if (!File.Exists("Content\\option.dat"))
+            if (!File.Exists("Content/option.dat"))
             {
-                FileStream filestream = new FileStream("Content\\option.dat", FileMode.Create);
+                FileStream filestream = new FileStream("Content/option.dat", FileMode.Create);
                 StreamWriter streamwriter = new StreamWriter(filestream);
 
                 // Writes two lines, each holding 3, so a later Load fills both keys 0 and 1.
@@ -60,7 +60,7 @@ namespace StarMusic
         /// </summary>
         public void Load()
         {
-            FileStream filestream = new FileStream("Content\\option.dat", FileMode.Open);
+            FileStream filestream = new FileStream("Content/option.dat", FileMode.Open);
             StreamReader streamreader = new StreamReader(filestream);
 
             string line;
@@ -100,7 +100,7 @@ namespace StarMusic
         /// </summary>
         public void Save()
         {
-            FileStream filestream = new FileStream("Content\\option.dat", FileMode.Open);
+            FileStream filestream = new FileStream("Content/option.dat", FileMode.Open);
             StreamWriter streamwriter = new StreamWriter(filestream);
 
             foreach (KeyValuePair<int, int> pair in number)
