@@ -171,7 +171,7 @@ namespace StarMusic.Tests
             sound.PlayInstanceSE("select_se", true);
             sound.SEWaiter();
             Assert.Single((List<string>)GameHarness.Private(sound, "sewaits"));
-            while (select.State == SoundState.Playing)
+            for (int i = 0; i < 100 && select.State == SoundState.Playing; i++)
             {
                 Thread.Sleep(20);
             }
