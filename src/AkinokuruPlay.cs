@@ -160,7 +160,7 @@ namespace StarMusic
 
         public Scene GetScene()
         {
-            return Scene.StrangeChipPlay;
+            return Scene.AkinokuruPlay;
         }
 
         public Scene Next()

@@ -82,7 +82,7 @@ namespace StarMusic
         }
         public void Save()
         {
-            var stream = new FileStream("Content/highscore.dat", FileMode.Open);
+            var stream = new FileStream("Content/highscore.dat", FileMode.Create);
             var sw = new StreamWriter(stream);
             foreach (KeyValuePair<int, int> keyvalue in highscore)
             {

@@ -100,7 +100,7 @@ namespace StarMusic
         /// </summary>
         public void Save()
         {
-            FileStream filestream = new FileStream("Content/option.dat", FileMode.Open);
+            FileStream filestream = new FileStream("Content/option.dat", FileMode.Create);
             StreamWriter streamwriter = new StreamWriter(filestream);
 
             foreach (KeyValuePair<int, int> pair in number)

@@ -142,7 +142,7 @@ namespace StarMusic
         }
         public Scene GetScene()
         {
-            return Scene.StrangeChipPlay;
+            return Scene.SamuraiMoonPlay;
         }
 
         public Scene Next()

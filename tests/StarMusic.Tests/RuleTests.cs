@@ -96,6 +96,15 @@ namespace StarMusic.Tests
             Assert.Equal(Enumerable.Repeat("0", 8), GameHarness.HighScores());
             datasave.Set(0, 3);
             Assert.Equal(Enumerable.Repeat("0", 8), GameHarness.HighScores());
+
+            // A file with Windows line endings is longer than the one that replaces it.
+            File.WriteAllText("Content/highscore.dat", string.Concat(Enumerable.Repeat("0\r\n", 8)));
+            Score score = new Score();
+            score.FileLoad();
+            score.MusicNumberGet(3);
+            score.Add(500);
+            score.HighScoreSet();
+            Assert.Equal(new[] { "0", "0", "500", "0", "0", "0", "0", "0" }, GameHarness.HighScores());
         }
 
         [Fact]

@@ -75,6 +75,8 @@ namespace StarMusic.Tests
             game.Score.MusicNumberGet(2);
             game.Score.Add(700);
             game.Score.HighScoreSet();
+            // A file with Windows line endings is longer than the one that replaces it.
+            System.IO.File.WriteAllText("Content/option.dat", "3\r\n3\r\n");
             game.Scenes.Change(Scene.Option);
             game.Frame(9);
 
@@ -129,6 +131,21 @@ namespace StarMusic.Tests
             game.Tap(Keys.Space);
             Fade();
             Assert.Equal(Scene.Title, game.Scenes.GetScene());
+
+            game.Scenes.Change(Scene.MusicSelect);
+            Fade();
+            game.Tap(Keys.Down);
+            game.Tap(Keys.Down);
+            game.Tap(Keys.Space);
+            Fade();
+            Assert.Equal(Scene.SamuraiMoonPlay, game.Scenes.GetScene());
+
+            game.Scenes.Change(Scene.MusicSelect);
+            Fade();
+            game.Tap(Keys.Down);
+            game.Tap(Keys.Space);
+            Fade();
+            Assert.Equal(Scene.AkinokuruPlay, game.Scenes.GetScene());
         }
 
         /// <summary>
