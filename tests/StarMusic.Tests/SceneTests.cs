@@ -125,27 +125,16 @@ namespace StarMusic.Tests
             game.Score.HighScoreSet();
             Assert.Equal("50", GameHarness.HighScores()[7]);
 
-            game.Scenes.Change(Scene.MusicSelect);
-            Fade();
-            game.Tap(Keys.Down);
-            game.Tap(Keys.Space);
-            Fade();
-            Assert.Equal(Scene.Title, game.Scenes.GetScene());
-
-            game.Scenes.Change(Scene.MusicSelect);
-            Fade();
-            game.Tap(Keys.Down);
-            game.Tap(Keys.Down);
-            game.Tap(Keys.Space);
-            Fade();
-            Assert.Equal(Scene.SamuraiMoonPlay, game.Scenes.GetScene());
-
-            game.Scenes.Change(Scene.MusicSelect);
-            Fade();
-            game.Tap(Keys.Down);
-            game.Tap(Keys.Space);
-            Fade();
-            Assert.Equal(Scene.AkinokuruPlay, game.Scenes.GetScene());
+            // One Down from the entry started last: wraps to the title, then the songs in order.
+            foreach (Scene entry in new[] { Scene.Title, Scene.YouandIPlay, Scene.SamuraiMoonPlay, Scene.AkinokuruPlay })
+            {
+                game.Scenes.Change(Scene.MusicSelect);
+                Fade();
+                game.Tap(Keys.Down);
+                game.Tap(Keys.Space);
+                Fade();
+                Assert.Equal(entry, game.Scenes.GetScene());
+            }
         }
 
         /// <summary>
