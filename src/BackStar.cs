@@ -33,7 +33,7 @@ namespace StarMusic
             // tempo of 0 would throw DivideByZeroException.
             if (timer % (tempo * 3) == 0)
             {
-                positions.Add(new Vector2(rand.Next(0, 800 - width), rand.Next(0, 600 - height)));
+                positions.Add(new Vector2(rand.Next(0, Screen.Width - width), rand.Next(0, Screen.Height - height)));
             }
 
             if (timer % tempo <= 15)

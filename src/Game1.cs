@@ -38,8 +38,8 @@ namespace StarMusic
 		public Game1()
 		{
 			graphicsDeviceManager = new GraphicsDeviceManager(this);
-			graphicsDeviceManager.PreferredBackBufferWidth = 800;
-			graphicsDeviceManager.PreferredBackBufferHeight = 600;
+			graphicsDeviceManager.PreferredBackBufferWidth = Screen.Width;
+			graphicsDeviceManager.PreferredBackBufferHeight = Screen.Height;
 			Content.RootDirectory = "Content";
 		}
 

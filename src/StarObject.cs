@@ -173,7 +173,7 @@ namespace StarMusic
 
            // Bounds assume an 800x600 playfield with a margin of twice radius. A star that leaves
            // without having vanished adds samekey to the counter but gets no popup and no score.
-           if( position.X < -radius*2.0f || position.X > 800.0f+radius*2.0f || position.Y < -radius*2.0f || position.Y > 600.0f+radius*2.0f )
+           if( position.X < -radius*2.0f || position.X > Screen.Width+radius*2.0f || position.Y < -radius*2.0f || position.Y > Screen.Height+radius*2.0f )
            {
                if( isVanish == false )
                {

@@ -78,8 +78,8 @@ namespace StarMusic
             starspawncount++;
             if (starspawncount > 50)
             {
-                Vector2 startposition = new Vector2(rand.Next(0, 800), rand.Next(0, 600));
-                Vector2 endposition = new Vector2(rand.Next(0, 800), rand.Next(0, 600));
+                Vector2 startposition = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
+                Vector2 endposition = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
                 characterControl.Add(new StarObject(startposition, endposition, 0, rand.Next(5, 14), input,score,scoremagnicounter,characterControl,sound));
                 starspawncount = 0;
             }
