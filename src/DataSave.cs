@@ -26,7 +26,7 @@ namespace StarMusic
             {
                 if (highscore[musicnumber] != 0)
                 {
-                    newrecordflag = true; ;
+                    newrecordflag = true;
                 }
                 highscore[musicnumber] = score;
             }
@@ -113,8 +113,8 @@ namespace StarMusic
                 {
                     for (int k = 100000; k >= 1; k /= 10)
                     {
-                        renderer.DrawNumber("number", position + new Vector2(erasenumber, 0), (int)keyvalue.Value / k);
-                        if ((int)keyvalue.Value / k == 0)
+                        renderer.DrawNumber("number", position + new Vector2(erasenumber, 0), keyvalue.Value / k);
+                        if (keyvalue.Value / k == 0)
                         {
                             erasenumber += 20;
                         }

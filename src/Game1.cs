@@ -200,8 +200,7 @@ namespace StarMusic
 		{
 			if (sceneManager.GetScene() == Scene.Title || sceneManager.GetScene() == Scene.Title2)
 			{
-				KeyboardState keyboard2 = Keyboard.GetState();
-				if (keyboard2.IsKeyDown(Keys.Escape) && !scenefade.FadeTimeCheck())
+				if (Keyboard.GetState().IsKeyDown(Keys.Escape) && !scenefade.FadeTimeCheck())
 				{
 					this.Exit();
 				}
@@ -210,8 +209,7 @@ namespace StarMusic
 			{
 				this.Exit();
 			}
-			KeyboardState keyboard = Keyboard.GetState();
-			if (keyboard.IsKeyDown(Keys.F12) && !fullscreenflag)
+			if (Keyboard.GetState().IsKeyDown(Keys.F12) && !fullscreenflag)
 			{
 				graphicsDeviceManager.ToggleFullScreen();
 				fullscreenflag = true;

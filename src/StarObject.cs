@@ -82,8 +82,8 @@ namespace StarMusic
            // and end (100,0) give (-1,0), and with speed 5 each frame adds 5 to X.
            this.runposition             =new Vector2
                                             (
-                                                (float)((startposition.X-endposition.X)/Vector2.Distance(startposition,endposition)),
-                                                (float)((startposition.Y-endposition.Y)/Vector2.Distance(startposition,endposition))
+                                                (startposition.X-endposition.X)/Vector2.Distance(startposition,endposition),
+                                                (startposition.Y-endposition.Y)/Vector2.Distance(startposition,endposition)
                                             );
 
            // Every key must exist before Update or Hit index the dictionaries, or the lookups
