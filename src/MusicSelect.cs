@@ -190,7 +190,7 @@ namespace StarMusic
                             {
                                 if (selectbase.Decision() == explain.Key)
                                 {
-                                    score.MusicNumberGet(selectbase.Decision());
+                                    score.MusicNumberSet(selectbase.Decision());
                                 }
                             }
                         }

@@ -1,6 +1,6 @@
 /*
  * Holds the running score of one play and wraps a DataSave that keeps per-song high scores.
- * Initialize zeroes the score before a play, and Add accumulates points. MusicNumberGet stores the
+ * Initialize zeroes the score before a play, and Add accumulates points. MusicNumberSet stores the
  * song number that HighScoreSet later hands to DataSave along with the score. File, clear and
  * new-record calls are passed straight through to DataSave.
  */
@@ -12,7 +12,7 @@ namespace StarMusic
     {
         private DataSave datasave;
         /// <summary>
-        /// musicnumber is 0 until MusicNumberGet sets it, and it is kept across Initialize calls.
+        /// musicnumber is 0 until MusicNumberSet sets it, and it is kept across Initialize calls.
         /// </summary>
         private int score, musicnumber;
 
@@ -48,10 +48,10 @@ namespace StarMusic
         }
 
         /// <summary>
-        /// 楽曲番号を送る
+        /// 楽曲番号のセット
         /// </summary>
         /// <param name="number"></param>
-        public void MusicNumberGet(int number)
+        public void MusicNumberSet(int number)
         {
             this.musicnumber = number;
         }

@@ -75,7 +75,7 @@ namespace StarMusic.Tests
             DataSave datasave = (DataSave)GameHarness.Private(game.Score, "datasave");
             Assert.Equal(Enumerable.Repeat("0", 8), GameHarness.HighScores());
 
-            game.Score.MusicNumberGet(3);
+            game.Score.MusicNumberSet(3);
             game.Score.Add(500);
             game.Score.HighScoreSet();
             Assert.Equal("500", GameHarness.HighScores()[2]);
@@ -101,7 +101,7 @@ namespace StarMusic.Tests
             File.WriteAllText("Content/highscore.dat", string.Concat(Enumerable.Repeat("0\r\n", 8)));
             Score score = new Score();
             score.FileLoad();
-            score.MusicNumberGet(3);
+            score.MusicNumberSet(3);
             score.Add(500);
             score.HighScoreSet();
             Assert.Equal(new[] { "0", "0", "500", "0", "0", "0", "0", "0" }, GameHarness.HighScores());

@@ -72,7 +72,7 @@ namespace StarMusic.Tests
         [Fact]
         public void OptionsChangeLevelsAndClearHighScores()
         {
-            game.Score.MusicNumberGet(2);
+            game.Score.MusicNumberSet(2);
             game.Score.Add(700);
             game.Score.HighScoreSet();
             // A file with Windows line endings is longer than the one that replaces it.
