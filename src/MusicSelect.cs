@@ -168,9 +168,9 @@ namespace StarMusic
             starspawncount++;
             if (starspawncount > 100)
             {
-                Vector2 randposition = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
-                Vector2 randspeed = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
-                characterControl.Add(new StarObject(randposition, randspeed, 0, rand.Next(5, 14), input, score, scoremagnicounter, characterControl,sound));
+                Vector2 startposition = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
+                Vector2 endposition = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
+                characterControl.Add(new StarObject(startposition, endposition, 0, rand.Next(5, 14), input, score, scoremagnicounter, characterControl,sound));
                 starspawncount = 0;
             }
             characterControl.Update();

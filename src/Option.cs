@@ -98,12 +98,12 @@ namespace StarMusic
             starspawncount += 1;
             if( starspawncount > 50 )
             {
-                // Each star flies from p1 toward p2 at speed 5 to 13, since Next excludes its
-                // upper bound, with addscore 0. No circles exist on this screen, so the stars are
-                // never graded or scored.
-                Vector2 p1 = new Vector2( this.rand.Next( 0 , Screen.Width) , this.rand.Next( 0 , Screen.Height ) );
-                Vector2 p2 = new Vector2( this.rand.Next( 0 , Screen.Width) , this.rand.Next( 0 , Screen.Height ) );
-                characterControl.Add(new StarObject(p1 , p2 , 0 , rand.Next(5,14) , this.input , this.score , this.scoremagnicounter , this.characterControl , this.sound));
+                // Each star flies from startposition toward endposition at speed 5 to 13, since
+                // Next excludes its upper bound, with addscore 0. No circles exist on this screen,
+                // so the stars are never graded or scored.
+                Vector2 startposition = new Vector2( this.rand.Next( 0 , Screen.Width) , this.rand.Next( 0 , Screen.Height ) );
+                Vector2 endposition = new Vector2( this.rand.Next( 0 , Screen.Width) , this.rand.Next( 0 , Screen.Height ) );
+                characterControl.Add(new StarObject(startposition , endposition , 0 , rand.Next(5,14) , this.input , this.score , this.scoremagnicounter , this.characterControl , this.sound));
                 starspawncount = 0;
             }
             characterControl.Update();

@@ -77,9 +77,9 @@ namespace StarMusic
             // random spots on the 800×600 screen, and the fourth argument ranges from 5 to 13.
             if (starspawncount > 50)
             {
-                Vector2 apos = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
-                Vector2 bpos = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
-                characterControl.Add(new StarObject(apos, bpos, 0, rand.Next(5, 14),
+                Vector2 startposition = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
+                Vector2 endposition = new Vector2(rand.Next(0, Screen.Width), rand.Next(0, Screen.Height));
+                characterControl.Add(new StarObject(startposition, endposition, 0, rand.Next(5, 14),
                                             input, score, scoremagnicounter, 
                                             characterControl, sound));
                 starspawncount = 0;
