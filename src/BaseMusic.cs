@@ -77,13 +77,13 @@ namespace StarMusic
             if (!File.Exists("Content/" + filename + ".dat"))
             {
                 var  stream = new FileStream("Content/" + filename + ".dat", FileMode.Create);
-                var streamwriler = new StreamWriter(stream);
+                var streamwriter = new StreamWriter(stream);
                 foreach (KeyValuePair<int, MusicScore> kv in musicscores)
                 {
-                    streamwriler.WriteLine("{0},{1},{2},{3},{4},{5}", kv.Key, kv.Value.startposition.X, kv.Value.startposition.Y, kv.Value.endposition.X, kv.Value.endposition.Y, kv.Value.addscore);
+                    streamwriter.WriteLine("{0},{1},{2},{3},{4},{5}", kv.Key, kv.Value.startposition.X, kv.Value.startposition.Y, kv.Value.endposition.X, kv.Value.endposition.Y, kv.Value.addscore);
                 }
-                streamwriler.Close();
-                streamwriler.Dispose();
+                streamwriter.Close();
+                streamwriter.Dispose();
             }
         }
 
@@ -96,9 +96,9 @@ namespace StarMusic
             return false;
         }
 
-        public void Add(MusicScore musicscores)
+        public void Add(MusicScore musicscore)
         {
-            characterControl.Add(new StarObject(musicscores.startposition, musicscores.endposition, musicscores.addscore, speed, input, score, scoremagnicounter, characterControl, sound));
+            characterControl.Add(new StarObject(musicscore.startposition, musicscore.endposition, musicscore.addscore, speed, input, score, scoremagnicounter, characterControl, sound));
         }
         public bool StartFlag()
         {

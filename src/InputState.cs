@@ -8,7 +8,7 @@ namespace StarMusic
     class InputState
     {
         KeyboardState currentKey;
-        KeyboardState prebiosKey;
+        KeyboardState previousKey;
         Vector2 velocity = Vector2.Zero;
 
         Dictionary<string, bool> keys = new Dictionary<string, bool>();
@@ -24,7 +24,7 @@ namespace StarMusic
         public bool IsKeyDown(Keys key)
         {
             bool now = currentKey.IsKeyDown(key);
-            bool pre = prebiosKey.IsKeyDown(key);
+            bool pre = previousKey.IsKeyDown(key);
 
             return now && !pre;
         }
@@ -39,7 +39,7 @@ namespace StarMusic
         }
         private void UpdateKey(KeyboardState keyState)
         {
-            prebiosKey = currentKey;
+            previousKey = currentKey;
             currentKey = keyState;
         }
 

@@ -235,11 +235,11 @@ namespace StarMusic
         {
             foreach (SelectBase selectbase in selectbases)
             {
-                foreach (KeyValuePair<int, string> explain in samples)
+                foreach (KeyValuePair<int, string> sample in samples)
                 {
-                    if (selectbase.Decision() == explain.Key && samplelagtime>10)
+                    if (selectbase.Decision() == sample.Key && samplelagtime>10)
                     {
-                        sound.PlayBGM(explain.Value);
+                        sound.PlayBGM(sample.Value);
                     }
                 }
             }
