@@ -12,7 +12,7 @@ namespace StarMusic
         protected int heightnumber;
         protected int width;
         protected int height;
-        protected int samekey;
+        protected int grade;
         protected int motioncount;
         protected int motionmax ;
         protected int motionchangetime = 1;
@@ -69,9 +69,9 @@ namespace StarMusic
         {
             return isVanish;
         }
-        public int GetCombo()
+        public int GetGrade()
         {
-            return samekey;
+            return grade;
         }
         public bool Collision(Character character)//当たり判定をする
         {

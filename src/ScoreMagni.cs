@@ -6,11 +6,11 @@ namespace StarMusic
     {
         int timer;
 
-        public ScoreMagni(Vector2 position,int samekey,ICharacterMediator mediator):base("scorenumber",position,30.0f,mediator)
+        public ScoreMagni(Vector2 position,int grade,ICharacterMediator mediator):base("scorenumber",position,30.0f,mediator)
         {
             timer = 0;
             widthnumber = 0;
-            heightnumber = samekey;
+            heightnumber = grade;
             width = 100;
             height = 40;
             alpha = 0.7f;

@@ -38,29 +38,29 @@ namespace StarMusic
         /// <summary>
         /// カウントをプラスする
         /// </summary>
-        /// <param name="samekey"></param>
-        public void Add(int samekey)
+        /// <param name="grade"></param>
+        public void Add(int grade)
         {
             // A value outside 0–3 changes no count but still extends the combo, since only 0
             // resets it.
-            if (samekey == 0)
+            if (grade == 0)
             {
                 scoremagnis["none"] += 1;
             }
-            else if (samekey == 1)
+            else if (grade == 1)
             {
                 scoremagnis["safe"] += 1;
             }
-            else if (samekey == 2)
+            else if (grade == 2)
             {
                 scoremagnis["nice"] += 1;
             }
-            else if (samekey == 3)
+            else if (grade == 3)
             {
                 scoremagnis["fine"] += 1;
             }
 
-            if (samekey == 0)
+            if (grade == 0)
             {
                 combo = 0;
             }

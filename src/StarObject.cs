@@ -36,7 +36,7 @@ namespace StarMusic
         private int              addscore;
         private int             hitcount;
         private float              speed;  
-        private Vector2       runposition;
+        private Vector2       direction;
 
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace StarMusic
            this.motionmax               =             3;
            this.motionchangetime        =             5;
            this.vanishtime              =             0;
-           this.samekey                 =             0;
+           this.grade                   =             0;
            this.hitcount                =             0;
            this.hitflag                 =         false;
            this.scoremagniflag          =         false;
@@ -80,7 +80,7 @@ namespace StarMusic
            // Unit vector pointing from endposition back to startposition. Update subtracts it, so
            // the star travels toward endposition at speed pixels per frame. Example: start (0,0)
            // and end (100,0) give (-1,0), and with speed 5 each frame adds 5 to X.
-           this.runposition             =new Vector2
+           this.direction               =new Vector2
                                             (
                                                 (startposition.X-endposition.X)/Vector2.Distance(startposition,endposition),
                                                 (startposition.Y-endposition.Y)/Vector2.Distance(startposition,endposition)
@@ -119,8 +119,8 @@ namespace StarMusic
            if( vanishtime == 4 && scoremagniflag == false )
            {
                Check();
-               mediator.AddCharacter( new ScoreMagni( this.position , samekey , this.mediator));
-               scoremagnicounter.Add(samekey);
+               mediator.AddCharacter( new ScoreMagni( this.position , grade , this.mediator));
+               scoremagnicounter.Add(grade);
                scoremagniflag = true;
                
            }
@@ -143,8 +143,8 @@ namespace StarMusic
            // has not been reached.
            if( circlehits["cyan"]==false && circlehits["magenta"]==false && circlehits["yellow"]==false && vanishtime < 4 )
            {
-               position.X  -= runposition.X * speed;
-               position.Y  -= runposition.Y * speed;
+               position.X  -= direction.X * speed;
+               position.Y  -= direction.Y * speed;
            }
 
            // Fade path for a star that touched a TimingPoint but was never graded. Hitcount rises
@@ -160,10 +160,10 @@ namespace StarMusic
 
               if( alpha <= 0.0f )
               {
-                  // Check has not run on this path, so samekey has not been graded here and still
-                  // holds the 0 set in the constructor.
-                  mediator.AddCharacter(new ScoreMagni(this.position , samekey , this.mediator));
-                  scoremagnicounter.Add(samekey);
+                  // Check has not run on this path, so the star has not been graded here and grade
+                  // still holds the 0 set in the constructor.
+                  mediator.AddCharacter(new ScoreMagni(this.position , grade , this.mediator));
+                  scoremagnicounter.Add(grade);
                   isVanish = true;
                   scoremagniflag = true;
               }
@@ -172,12 +172,12 @@ namespace StarMusic
            Motion();
 
            // Bounds assume an 800x600 playfield with a margin of twice radius. A star that leaves
-           // without having vanished adds samekey to the counter but gets no popup and no score.
+           // without having vanished adds grade to the counter but gets no popup and no score.
            if( position.X < -radius*2.0f || position.X > Screen.Width+radius*2.0f || position.Y < -radius*2.0f || position.Y > Screen.Height+radius*2.0f )
            {
                if( isVanish == false )
                {
-                 scoremagnicounter.Add(samekey);
+                 scoremagnicounter.Add(grade);
                  isVanish = true;
                }
            }
@@ -246,7 +246,7 @@ namespace StarMusic
 
        private void Check()
        {
-                 // Grades the star into samekey, which later multiplies addscore; the branch
+                 // Sets grade, which later multiplies addscore; the branch
                  // comments name 0 cool, 1 great, 2 good and 3 perfect. A triple gets 3 only if
                  // the star stopped within 15 px of (400,310) with tri set; otherwise it gets 1.
                  if( circlehits["cyan"]==true && circlehits["magenta"]==true && circlehits["yellow"]==true && circlehits["hit"]==false )
@@ -254,15 +254,15 @@ namespace StarMusic
 
                     if(Vector2.Distance(position,new Vector2(400.0f , 300.0f+10.0f)) > 15.0f)
                     {
-                       samekey = 1; //great
+                       grade = 1; //great
                     }
                     else if( circlehits["tri"] == true )
                     {
-                        samekey = 3; //parfect
+                        grade = 3; //parfect
                     }
                     else
                     {
-                       samekey = 1; //great
+                       grade = 1; //great
                     }
                     circlehits["hit"] = true;
                  }
@@ -275,15 +275,15 @@ namespace StarMusic
                     // 2.
                     if( input.CircleKey("left")==true || input.CircleKey("right")==true )
                     {
-                       samekey = 0; //cool
+                       grade = 0; //cool
                     }
                     else if(Vector2.Distance(position,new Vector2(400.0f , 300.0f+60.0f)) > 15.0f)
                     {
-                       samekey = 1; //great
+                       grade = 1; //great
                     }
                     else
                     {
-                       samekey = 2; //good
+                       grade = 2; //good
                     }
 
                     circlehits["hit"] = true;
@@ -297,15 +297,15 @@ namespace StarMusic
                     // (340,278), and holding Down or Right as well drops it to 0.
                     if( input.CircleKey("down")==true || input.CircleKey("right")==true )
                     {
-                       samekey = 0; //cool
+                       grade = 0; //cool
                     }
                     else if(Vector2.Distance(position,new Vector2(340.0f , 300.0f - 22.0f)) > 15.0f)
                     {
-                       samekey = 1; //great
+                       grade = 1; //great
                     }
                     else
                     {
-                       samekey = 2; //good
+                       grade = 2; //good
                     }
                     circlehits["hit"] = true;
                  }
@@ -318,15 +318,15 @@ namespace StarMusic
                     // holding Down or Left as well drops it to 0.
                     if( input.CircleKey("down")==true || input.CircleKey("left")==true )
                     {
-                       samekey = 0; //cool
+                       grade = 0; //cool
                     }
                     else if(Vector2.Distance(position,new Vector2(450.0f , 300.0f - 22.0f)) > 15.0f)
                     {
-                       samekey = 1; //great
+                       grade = 1; //great
                     }
                     else
                     {
-                       samekey = 2; //good
+                       grade = 2; //good
                     }
                     circlehits["hit"] = true;
                  }
@@ -334,10 +334,10 @@ namespace StarMusic
                  
                  else if( circlehits["hit"]==false )
                  {
-                     // Fallback when no pair is recorded: the star is marked graded with samekey
+                     // Fallback when no pair is recorded: the star is marked graded with grade
                      // 0, so it scores nothing.
                      circlehits["hit"] = true;
-                     samekey = 0;
+                     grade = 0;
                  }
 
                  
@@ -350,9 +350,9 @@ namespace StarMusic
                  alpha = 0.0f;
                  mediator.AddCharacter(new Effect("stareffect" , position + new Vector2(width/2,height/2)  , 120 , 120
                                                   , this.mediator , this , 3 , 5 , 1.0f , -1 , 1) );
-                 // Score is samekey times addscore. With addscore 100, a perfect adds 300, a good
+                 // Score is grade times addscore. With addscore 100, a perfect adds 300, a good
                  // 200, a great 100 and a cool 0.
-                 score.Add(samekey * addscore);
+                 score.Add(grade * addscore);
 
        }
 
